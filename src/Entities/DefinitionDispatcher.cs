@@ -1,4 +1,3 @@
-using WeldavikDefinition;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -118,10 +117,29 @@ namespace Definition.Entities
             if(def != null && def.boHasEntry(sEntryId))
             {
                 // Only the in-memory definition changes here; nothing is written to disk.
-                def.vDeleteEntry(sEntryId, sDefinitionId);
+                def.vDeleteEntry(sEntryId, sGetOwnerId(def.m_definition.Id, def.m_definition.Entries, sEntryId));
                 return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// The id of the entry or definition whose Entries hold sEntryId; null when none does.
+        /// </summary>
+        private string sGetOwnerId(string sOwnerId, EntriesTypeEntry[] entries, string sEntryId)
+        {
+            if (entries != null)
+            {
+                foreach (EntriesTypeEntry entry in entries)
+                {
+                    string sFoundId = entry.Id == sEntryId ? sOwnerId : sGetOwnerId(entry.Id, entry.Entries, sEntryId);
+                    if (sFoundId != null)
+                    {
+                        return sFoundId;
+                    }
+                }
+            }
+            return null;
         }
 
         private void vSetDefinition(string sDefinitionName, Level level)

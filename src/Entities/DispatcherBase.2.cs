@@ -1,4 +1,3 @@
-using WeldavikDefinition;
 using System;
 
 namespace Definition.Entities

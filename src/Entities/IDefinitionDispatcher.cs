@@ -1,5 +1,3 @@
-using WeldavikDefinition;
-
 namespace Definition.Entities
 {
     /// <summary>

@@ -9,7 +9,7 @@ namespace Definition.Modules
         private string m_sSysClassificationPath;
         private string m_sUserClassificationPath;
         private string m_sProjectClassificationPath;
-        private DefinitionDispatcher m_definitionDispatcher;
+        public DefinitionDispatcher m_definitionDispatcher { get; private set; }
         #endregion
 
         #region Constructor

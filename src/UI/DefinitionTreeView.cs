@@ -25,8 +25,8 @@ namespace Definition.UI
 
         #region Properties
         /// <summary>
-        /// Replaced only by a non-null argument to vSetDefinition or created lazily in
-        /// boOpenDefinition, so a null argument keeps and redraws the current definition.
+        /// Replaced only by a non-null argument to vSetDefinition, which boOpenDefinition also
+        /// calls, so a null argument keeps and redraws the current definition.
         /// </summary>
         public DefinitionAdmin m_definition { get; private set; }
         #endregion
@@ -201,9 +201,9 @@ namespace Definition.UI
                     {
                         m_definition.vDeleteEntry(entry.Id, o.Id);
                         // The definition, the tree and the id map are all updated, which keeps
-                        // them consistent. Child nodes of the removed entry stay in the id map.
+                        // them consistent.
                         parent.Nodes.Remove(n);
-                        m_treeNodes.Remove(entry.Id);
+                        vRemoveFromMap(n);
                     }                    
                 }
             }
@@ -225,7 +225,7 @@ namespace Definition.UI
                         string sName = sGetNameFromUser(n.Text);
                         if(sName != null && sName.Length > 0)
                         {
-                            m_definition.m_sDefinitionId = sName;
+                            m_definition.sId = sName;
                         }
                     }
                 }
@@ -301,8 +301,7 @@ namespace Definition.UI
 
         public string sDefinitionName()
         {
-            // TopNode is the first visible node, so after scrolling it may not be the root.
-            return m_tv.TopNode.Text;
+            return m_tv.Nodes[0].Text;
         }
 
         public bool boOpenDefinition()
@@ -312,19 +311,14 @@ namespace Definition.UI
             fDlg.Title = m_localization.Localize("OPEN_DEFINITION_TITLE");
             if (fDlg.ShowDialog() == DialogResult.OK)
             {
-                if(m_definition == null)
-                {
-                    m_definition = new DefinitionAdmin();
-                }
                 string sPath = fDlg.FileName;
+                ClrLib.XmlHelper xmlHelper = new ClrLib.XmlHelper();
+                DefinitionAdmin definitionAdmin = new DefinitionAdmin(xmlHelper.Deserialize<ClassificationDefinition>(sPath, true));
                 // The file name without its extension becomes the definition id, and its folder
                 // becomes the save path.
-                m_definition.m_sDefinitionId = Path.GetFileNameWithoutExtension(sPath);
-                m_definition.m_sDefinitionPath = Path.GetDirectoryName(sPath);
-                ClrLib.XmlHelper xmlHelper = new ClrLib.XmlHelper();
-                // The admin is taken from the deserialized definition, so the id and path set just
-                // above apply only to the admin that vSetDefinition later replaces.
-                vSetDefinition(xmlHelper.Deserialize<ClassificationDefinition>(sPath, true));
+                definitionAdmin.sId = Path.GetFileNameWithoutExtension(sPath);
+                definitionAdmin.sPath = Path.GetDirectoryName(sPath);
+                vSetDefinition(definitionAdmin);
             }
 
             // Cancelling the dialog still returns true if a definition with a path was loaded
@@ -350,6 +344,14 @@ namespace Definition.UI
             m_treeNodes.Add(entry.Id, n);
         }
         private Dictionary<string, TreeNode> m_treeNodes = new Dictionary<string, TreeNode>();
+        private void vRemoveFromMap(TreeNode node)
+        {
+            m_treeNodes.Remove(((EntriesTypeEntry)node.Tag).Id);
+            foreach (TreeNode childNode in node.Nodes)
+            {
+                vRemoveFromMap(childNode);
+            }
+        }
         /// <summary>
         /// boParentAdded is true when some ancestor matched the filter. In that case the node's own
         /// label stays the entry Name instead of the first successful capture group.
