@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using ClrLib.Localization;
 using Definition.Entities;
 using Xunit;
@@ -39,6 +41,11 @@ namespace Definition.Tests
             admin.vAddEntry("a", new EntriesTypeEntry { Id = "a1", Name = "A1" });
             admin.vAddEntry(sId, new EntriesTypeEntry { Id = "b", Name = "B" });
             return admin;
+        }
+
+        public static string[] Texts(TreeNode node)
+        {
+            return node.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
         }
 
         protected string sSaved(DefinitionAdmin admin, string sPath)

@@ -18,18 +18,13 @@ namespace Definition.Tests
                 new Node("b", "Bravo", null));
         }
 
-        private static string[] Texts(TreeNode node)
-        {
-            return node.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
-        }
-
         [Fact]
         public void ConvertToClrTreeNodePutsCategoriesFirstThenSortsByName()
         {
             TreeNode root = TreeHelper.ConvertToClrTreeNode(Tree(), null);
             Assert.Equal("def", ((ClassificationDefinition)root.Tag).Id);
-            Assert.Equal(new[] { "Cat", "Bravo", "Zeta" }, Texts(root));
-            Assert.Equal(new[] { "Alpha", "Beta" }, Texts(root.Nodes[0]));
+            Assert.Equal(new[] { "Cat", "Bravo", "Zeta" }, Fixtures.Texts(root));
+            Assert.Equal(new[] { "Alpha", "Beta" }, Fixtures.Texts(root.Nodes[0]));
             Assert.Equal("c1", ((EntriesTypeEntry)root.Nodes[0].Nodes[0].Tag).Id);
         }
 
@@ -39,7 +34,7 @@ namespace Definition.Tests
             TreeNode root = TreeHelper.ConvertToClrTreeNode(Tree(), "c");
             Assert.Equal("Cat", root.Text);
             Assert.Equal("c", ((ClassificationDefinition)root.Tag).Id);
-            Assert.Equal(new[] { "Alpha", "Beta" }, Texts(root));
+            Assert.Equal(new[] { "Alpha", "Beta" }, Fixtures.Texts(root));
         }
 
         [Fact]

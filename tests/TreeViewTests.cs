@@ -22,11 +22,6 @@ namespace Definition.Tests
             m_view.CreateControl();
         }
 
-        private static string[] Texts(TreeNode node)
-        {
-            return node.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
-        }
-
         /// <summary>
         /// Raises one of a control's own events, as the user's action would.
         /// </summary>
@@ -39,15 +34,15 @@ namespace Definition.Tests
         public void ShowsTheRootAndItsEntriesOrThoseWhoseIdsMatchTheFilter()
         {
             Assert.Equal("def", m_tv.Nodes[0].Text);
-            Assert.Equal(new[] { "A", "B" }, Texts(m_tv.Nodes[0]));
-            Assert.Equal(new[] { "A1" }, Texts(m_tv.Nodes[0].Nodes[0]));
+            Assert.Equal(new[] { "A", "B" }, Fixtures.Texts(m_tv.Nodes[0]));
+            Assert.Equal(new[] { "A1" }, Fixtures.Texts(m_tv.Nodes[0].Nodes[0]));
 
             m_view.vSetDefinition(Fixtures.Sample(), "1$");
-            Assert.Equal(new[] { "A1" }, Texts(m_tv.Nodes[0]));
+            Assert.Equal(new[] { "A1" }, Fixtures.Texts(m_tv.Nodes[0]));
 
             m_view.vSetDefinition((DefinitionAdmin)null, "^(a)");
-            Assert.Equal(new[] { "a" }, Texts(m_tv.Nodes[0]));
-            Assert.Equal(new[] { "A1" }, Texts(m_tv.Nodes[0].Nodes[0]));
+            Assert.Equal(new[] { "a" }, Fixtures.Texts(m_tv.Nodes[0]));
+            Assert.Equal(new[] { "A1" }, Fixtures.Texts(m_tv.Nodes[0].Nodes[0]));
         }
 
         [Fact]
@@ -59,7 +54,7 @@ namespace Definition.Tests
             m_view.vSetChecked("a", true);
             m_tv.SelectedNode = m_tv.Nodes[0].Nodes[0];
             m_view.vDeleteSelectedEntry();
-            Assert.Equal(new[] { "B" }, Texts(m_tv.Nodes[0]));
+            Assert.Equal(new[] { "B" }, Fixtures.Texts(m_tv.Nodes[0]));
             Assert.False(m_view.m_definition.boHasEntry("a1"));
             Assert.Empty(m_view.getCheckedEntries());
             int iNodes = 0;
