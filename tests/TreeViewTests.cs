@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -116,8 +117,32 @@ namespace Definition.Tests
         }
 
         [Fact]
+        public void RenamingTheDefinitionAtTheRootShowsTheNewId()
+        {
+            EventHandler answer = null;
+            answer = (sender, e) =>
+            {
+                Form box = Application.OpenForms.OfType<ClrLib.Controls.InputBox>().SingleOrDefault();
+                if (box != null)
+                {
+                    Application.Idle -= answer;
+                    box.Controls.OfType<TextBox>().Single().Text = "renamed";
+                    box.DialogResult = DialogResult.OK;
+                }
+            };
+            Application.Idle += answer;
+            m_view.vEditSelectedEntry();
+            Assert.Equal("renamed", m_view.m_definition.sId);
+            Assert.Equal("renamed", m_view.sDefinitionName());
+        }
+
+        [Fact]
         public void SearchBoxShowsThePlaceholderClearsItOnFocusAndSearchesOnReturn()
         {
+            DefinitionTreeView empty = new DefinitionTreeView();
+            empty.SetLocalization(new Localization());
+            vRaise(empty.Controls.OfType<TextBox>().Single(), "OnKeyDown", new KeyEventArgs(Keys.Return));
+
             TextBox search = m_view.Controls.OfType<TextBox>().Single();
             Assert.Equal("<SEARCH>", search.Text);
             vRaise(search, "OnGotFocus", System.EventArgs.Empty);

@@ -229,21 +229,23 @@ namespace Definition.UI
                         }
                     }
                 }
-                // Takes the label from the Tag's Name at run time for either Tag type, so a node
-                // with any other Tag type fails here.
-                n.Text = ((dynamic)n.Tag).Name;
+                // The root shows the definition id, as vSetDefinition labels it; an entry shows its
+                // Name, read at run time, so a node with any other Tag type fails here.
+                n.Text = n.Tag is ClassificationDefinition ? m_definition.sId : ((dynamic)n.Tag).Name;
             }
         }
 
         private string sGetNameFromUser(string text)
         {
-            ClrLib.Controls.InputBox box = new ClrLib.Controls.InputBox(m_localization.Localize("NAME_FOR_DEFINITION"), m_localization.Localize("DEFINITION_NAME"), m_localization, text);
-            if(box.ShowDialog() != DialogResult.OK)
+            using (ClrLib.Controls.InputBox box = new ClrLib.Controls.InputBox(m_localization.Localize("NAME_FOR_DEFINITION"), m_localization.Localize("DEFINITION_NAME"), m_localization, text))
             {
-                // Cancelling gives an empty string, never null.
-                return "";
+                if(box.ShowDialog() != DialogResult.OK)
+                {
+                    // Cancelling gives an empty string, never null.
+                    return "";
+                }
+                return box.sInputText;
             }
-            return box.sInputText;
         }
 
         public EntriesTypeEntry getSelectedEntry()
@@ -468,7 +470,7 @@ namespace Definition.UI
             if(e.KeyCode == Keys.Return)
             {
                 TextBox t = sender as TextBox;
-                if(t.Tag is TreeView)
+                if(t.Tag is TreeView && (t.Tag as TreeView).Nodes.Count > 0)
                 {
                     // The search always starts at the root node, even when the text is still the
                     // placeholder.
