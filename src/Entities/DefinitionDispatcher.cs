@@ -34,12 +34,12 @@ namespace Definition.Entities
 
         public void vSetDefinition(string sDefinitionName, string sPath, Level level)
         {
-            Dictionary<string, DefinitionAdmin> ses = GetAdminsFromLevel(level);
-            var ud = new DefinitionAdmin(sDefinitionName, sPath);
+            Dictionary<string, DefinitionAdmin> defs = GetAdminsFromLevel(level);
+            var def = new DefinitionAdmin(sDefinitionName, sPath);
             // The folder is always taken from the level, so the stored path follows the level the
             // definition is kept under.
-            ud.m_sDefinitionPath = GetPathFromLevel(level);
-            ses[sDefinitionName] = ud;
+            def.m_sDefinitionPath = GetPathFromLevel(level);
+            defs[sDefinitionName] = def;
         }
 
         public void vSetDefinition(DefinitionAdmin definition, Level level)
@@ -49,12 +49,12 @@ namespace Definition.Entities
 
         public void vSetDefinition(ClassificationDefinition classDef, Level level)
         {
-            Dictionary<string, DefinitionAdmin> ses = GetAdminsFromLevel(level);
-            var ud = new DefinitionAdmin(classDef);
-            ud.m_sDefinitionPath = GetPathFromLevel(level);
+            Dictionary<string, DefinitionAdmin> defs = GetAdminsFromLevel(level);
+            var def = new DefinitionAdmin(classDef);
+            def.m_sDefinitionPath = GetPathFromLevel(level);
             // Keyed by the id held in the classification definition, and any existing entry with
             // that id is replaced.
-            ses[ud.m_sDefinitionId] = ud;
+            defs[def.m_sDefinitionId] = def;
         }
 
         public EntriesTypeEntry GetDefinitionItem(string sDefinitionName, string sItemId, Level level)

@@ -194,12 +194,12 @@ namespace Definition.UI
                 TreeNode parent = n.Parent;
                 // Both allowed parent types are read through their Id property, so dynamic avoids
                 // a separate cast for each type.
-                dynamic o = parent.Tag;
+                dynamic owner = parent.Tag;
                 if(parent.Tag is EntriesTypeEntry || parent.Tag is ClassificationDefinition)
                 {
-                    if(o != null)
+                    if(owner != null)
                     {
-                        m_definition.vDeleteEntry(entry.Id, o.Id);
+                        m_definition.vDeleteEntry(entry.Id, owner.Id);
                         // The definition, the tree and the id map are all updated, which keeps
                         // them consistent.
                         parent.Nodes.Remove(n);
@@ -281,7 +281,7 @@ namespace Definition.UI
                 {
                     node.EnsureVisible();
                 }
-                vBackgroudColour(node);
+                vBackgroundColour(node);
             }
         }
 
@@ -433,7 +433,7 @@ namespace Definition.UI
         /// A checked node wins over the selection highlight; otherwise the node falls back to the
         /// tree's own colours.
         /// </summary>
-        private void vBackgroudColour(TreeNode node)
+        private void vBackgroundColour(TreeNode node)
         {
 
             if (node.Checked)

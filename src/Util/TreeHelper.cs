@@ -38,14 +38,14 @@ namespace Definition.Util
     /// <summary>
     /// Parents are added before their children, and children keep the source order unsorted.
     /// </summary>
-    public static DefinitionAdmin ConvertToDefinition(dds.bridge.definition.Node sourceNodes)
+    public static DefinitionAdmin ConvertToDefinition(dds.bridge.definition.Node sourceNode)
     {
-      DefinitionAdmin definition = new DefinitionAdmin(sourceNodes.item().Id, sourceNodes.item().Name, sourceNodes.item().Description);
+      DefinitionAdmin definition = new DefinitionAdmin(sourceNode.item().Id, sourceNode.item().Name, sourceNode.item().Description);
 
       
-      foreach (dds.bridge.definition.Node childNode in sourceNodes.children().Values)
+      foreach (dds.bridge.definition.Node childNode in sourceNode.children().Values)
       {
-        vConvertToDefinition(sourceNodes.item().Id, definition, childNode);
+        vConvertToDefinition(sourceNode.item().Id, definition, childNode);
       }
 
       return definition;      
