@@ -79,8 +79,7 @@ namespace Definition.UI
         /// </summary>
         public void vSetDefinition(ClassificationDefinition definition, string sFilter = null)
         {
-            DefinitionAdmin temp = new DefinitionAdmin(definition);
-            vSetDefinition(temp, sFilter);
+            vSetDefinition(new DefinitionAdmin(definition), sFilter);
 
         }
         public void vSetDefinition(DefinitionAdmin definitionAdmin, string sFilter = null)
@@ -395,7 +394,7 @@ namespace Definition.UI
                     // a Key, so this test matches only if something else set one.
                     if(!nodes.ContainsKey(entry.Id))
                     { 
-                        TreeNodeCollection collection = null; ;
+                        TreeNodeCollection collection = null;
                         if(filter == null || boMyAdded)
                         {
                             TreeNode n = new TreeNode(sNodeName);
